@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class EffectPlayer : MonoBehaviour {
+
+    public ParticleSystem effectSystem;
+    public float fLifeTime = 1.0f;
+
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+    /// <summary>
+    /// Spawns a fresh copy of the effect at this position, which removes itself after fLifeTime
+    /// seconds, so repeat calls can overlap.
+    /// </summary>
+    public void PlayEffect()
+    {
+        if (effectSystem)
+        {
+            GameObject effect = effectSystem.gameObject;
+            GameObject temp = (GameObject)GameObject.Instantiate(effect, transform.position, effect.transform.rotation);
+            AutoDestory autoScript = temp.AddComponent<AutoDestory>();
+            autoScript.LifeTime = fLifeTime;
+            ParticleSystem temp2 = temp.GetComponent<ParticleSystem>();
+            temp2.Play();
+        }
+    }
+}
