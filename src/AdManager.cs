@@ -103,8 +103,8 @@ public class AdManager : MonoBehaviourSingleton<AdManager>
 
     #region  update
     /// <summary>
-    /// mIsShowAd turns itself off once mTime reaches 5 seconds. mTime is never reset here, so after
-    /// the first time a later true flag clears on the next frame.
+    /// mIsShowAd turns itself off once mTime reaches 5 seconds, and mTime starts again from 0 for the
+    /// next time.
     /// </summary>
     void Update()
     {
@@ -114,6 +114,7 @@ public class AdManager : MonoBehaviourSingleton<AdManager>
             if (mTime >= 5f)
             {
                 mIsShowAd = false;
+                mTime = 0;
             }
         }
     }

@@ -19,13 +19,14 @@ public class CollectionCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// A null info is logged, but execution continues and throws on info.collectionID.
+    /// A null info is logged and nothing is shown.
     /// </summary>
     public void Init(CollectionInfo info)
     {
         if (info == null)
         {
             Debug.LogError("CollectionInfo is null");
+            return;
         }
         mInfo = info;
         int starLevel = MonoBehaviourSingleton<GameLogic>.Instance.GetCollectionLevelByID(info.collectionID);

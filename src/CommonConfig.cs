@@ -87,6 +87,8 @@ public class CommonConfig : MonoBehaviour
 
     public static int CollectionItemSellCoin = 8; //收藏金额的出售价格
 
+    public static int ThankYouRewardCoin = 5; //看完广告的感谢奖励金币
+
     public static int BackCoinRate = 5; //倍数
 
     public static int OfflineCoinMax = 10;//离线奖励

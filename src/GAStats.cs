@@ -13,7 +13,7 @@ public class GAStats : MonoBehaviourSingleton<GAStats>
 
     public void SendScreenView(string screenName)
     {
-
+        SendEvent("ScreenView", screenName);
     }
 
 

@@ -67,13 +67,19 @@ public class HelpManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Resets the index and sprites but not positions or the slot order, so reopening in the middle
-	/// of a slide can leave slots rotated.
+	/// Puts the slots, their places and the cached references back in their first order, with page
+	/// one in the centre.
 	/// </summary>
 	void Reset(){
 		gameObjectArrays[0] = item_1;
 		gameObjectArrays[1] = item_2;
 		gameObjectArrays[2] = item_3;
+		_formerObject = gameObjectArrays [0];
+		_currentObject = gameObjectArrays [1];
+		_nextObject = gameObjectArrays [2];
+		_formerObject.transform.position = _formerPos;
+		_currentObject.transform.position = _currentPos;
+		_nextObject.transform.position = _nextPos;
 		CurrentIndex = 0;
 		gameObjectArrays[0].GetComponent<Image>().sprite = HelpSprites[0];
 		gameObjectArrays[1].GetComponent<Image>().sprite = HelpSprites[0];

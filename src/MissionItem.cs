@@ -177,14 +177,14 @@ public class MissionItem
         PlayerPrefs.SetString(key, value);
     }
     /// <summary>
-    /// Logs but does not stop when the target is not reached, so callers must check CanBeReward
-    /// first.
+    /// Logs and pays nothing when the target is not reached.
     /// </summary>
     public void Reward()
     {
         if (!_arraiveMark)
         {
             Debug.LogError("Target is not arraive");
+            return;
         }
         _rewardMark = true;
         _rewardImpl();

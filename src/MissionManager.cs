@@ -92,8 +92,8 @@ public class MissionManager : MonoBehaviourSingleton<MissionManager>
         System.DateTime lastTime = System.DateTime.FromFileTime(_lastInialiseTime).ToLocalTime();
         
         System.DateTime today = System.DateTime.Now.ToLocalTime();
-        // Compares day of year alone, so the same date a year apart counts as the same day.
-        if (today.DayOfYear == lastTime.DayOfYear)
+        // Compares the dates, so the same day of another year is a new day.
+        if (today.Date == lastTime.Date)
         {
             return false;
         }

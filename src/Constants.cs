@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Constants
+{
+    public class WaitSeconds
+    {
+        public static readonly WaitForSeconds wait20s = new WaitForSeconds(20f);
+    }
+}
