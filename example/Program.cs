@@ -36,6 +36,7 @@ public static class Program
         typeof(MissionManager).GetField("_lastInialiseTime", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(MissionManager.Instance, DateTime.Now.AddDays(-1).ToFileTime());
         Engine.RunFrame(20f);
         Console.WriteLine("  " + string.Join(", ", MissionManager.Instance.MissionItems.Select(m => m.Target + " " + m.TouchCount + (m.IsReward() ? " claimed" : ""))) + (DateTime.Now.Hour < 3 ? " (before 3 a.m.: not yet reset)" : ""));
+        Missions();
 
         Step("5. Collection screen");
         Collections();

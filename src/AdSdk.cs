@@ -61,8 +61,7 @@ public class AdSdk : MonoBehaviourSingleton<AdSdk>
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            // index is not forwarded; the native method gets only wherey.
-            jo.Call("showFullScreen_index", wherey);
+            jo.Call("showFullScreen_index", index, wherey);
             _playingMark = true;
         }
         catch (System.Exception e)

@@ -67,10 +67,14 @@ public class HelpManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Puts the slots, their places and the cached references back in their first order, with page
-	/// one in the centre.
+	/// Ends a slide that closing the view cut short, puts the slots, their places and the cached
+	/// references back in their first order, with page one in the centre, and lets swipes in again.
 	/// </summary>
 	void Reset(){
+		iTween.Stop(item_1);
+		iTween.Stop(item_2);
+		iTween.Stop(item_3);
+		StaticData.isCanTouchMove = true;
 		gameObjectArrays[0] = item_1;
 		gameObjectArrays[1] = item_2;
 		gameObjectArrays[2] = item_3;

@@ -325,6 +325,10 @@ public class MissionItem
         _rewardMark = false;
         _arraiveMark = false;
         _writeToLocal();
+        if (_uiItem != null)
+        {
+            _uiItem.Refreash();
+        }
     }
     private string _toStatusString()
     {

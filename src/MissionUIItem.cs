@@ -43,9 +43,16 @@ public class MissionUIItem : MonoBehaviour
             _missionUI = value;
         }
     }
+    /// <summary>
+    /// Redraws the row, then the panel, which shows or hides the rows again.
+    /// </summary>
     public void Refreash()
     {
         _refreash();
+        if (_missionUI != null)
+        {
+            _missionUI.Refresh3Item();
+        }
     }
 
     private void _refreash()
@@ -82,8 +89,8 @@ public class MissionUIItem : MonoBehaviour
         }
     }
     /// <summary>
-    /// Returns the updated count of shown rows; a row is hidden once three are shown or its mission
-    /// is rewarded.
+    /// Returns the updated count of shown rows; a row is hidden once three are shown, when no mission
+    /// is bound to it, or when its mission is rewarded.
     /// </summary>
     public int TouchShow(int showCount)
     {
@@ -92,7 +99,7 @@ public class MissionUIItem : MonoBehaviour
             this.gameObject.SetActive(false);
             return showCount;
         }
-        if(_itemData.IsCompltete())
+        if(_itemData == null || _itemData.IsCompltete())
         {
             this.gameObject.SetActive(false);
             return showCount;

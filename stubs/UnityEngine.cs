@@ -105,7 +105,10 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
-        /// <summary>Activating runs Awake (the first time) and OnEnable through the active hierarchy below.</summary>
+        /// <summary>
+        /// Activating runs Awake (the first time) and OnEnable through the active hierarchy below;
+        /// deactivating ends the coroutines of the scripts it hides, as in Unity.
+        /// </summary>
         public void SetActive(bool value)
         {
             if (active == value)
@@ -113,6 +116,8 @@ namespace UnityEngine
             active = value;
             if (activeInHierarchy)
                 Engine.Wake(this);
+            else
+                Engine.routines.RemoveAll(routine => !routine.owner.gameObject.activeInHierarchy);
         }
 
         /// <summary>The last-made active GameObject of that name, or null.</summary>

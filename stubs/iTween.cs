@@ -1,5 +1,6 @@
 // Stand-in for the iTween library: not iTween, only MoveTo(GameObject, Vector3, time), a straight move over
-// that many seconds, done frame by frame by a component on the moved object that removes itself at the end.
+// that many seconds, done frame by frame by a component on the moved object that removes itself at the end,
+// and Stop(GameObject), which ends the object's moves where they stand.
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -13,6 +14,12 @@ public class iTween : MonoBehaviour
         tween.from = target.transform.position;
         tween.to = position;
         tween.time = time;
+    }
+
+    public static void Stop(GameObject target)
+    {
+        while (target.GetComponent<iTween>() != null)
+            DestroyImmediate(target.GetComponent<iTween>());
     }
 
     void Update()

@@ -51,7 +51,7 @@ public class AdTests
         ads.showBannerAd();
         ads.showNativeAd(120);
         ads.hideNativeAd();
-        Assert.Equal(new[] { "showFullScreen(Pause)", "showFullScreen_index(Shop)", "showBottomBanner()", "showNative(120)", "hideNative()" }, Calls());
+        Assert.Equal(new[] { "showFullScreen(Pause)", "showFullScreen_index(2, Shop)", "showBottomBanner()", "showNative(120)", "hideNative()" }, Calls());
         Engine.RunFrame(1f);
         ads.OnPlaySuccess("full");
         Assert.Equal(Time.realtimeSinceStartup, ads.GetLastTime());

@@ -29,6 +29,11 @@ public class MissionTests
             Assert.Equal(items[i].RewardTarget + "Icon", Scene.Find<Image>(row, "_rewardIcon").sprite.name);
             Assert.Equal(items[i].CanBeReward(), Scene.Find<Image>(row, "_arriveUI").gameObject.activeSelf);
         }
+
+        // A row beyond the missions has none bound and stays hidden.
+        MissionUIItem spare = new GameObject("SpareRow").AddComponent<MissionUIItem>();
+        Assert.Equal(0, spare.TouchShow(0));
+        Assert.False(spare.IsShow());
     }
 
     [Fact]
@@ -82,6 +87,9 @@ public class MissionTests
     public void TheTwentySecondCheckResetsEveryMissionOnANewDateFromThreeAm()
     {
         FieldInfo lastReset = typeof(MissionManager).GetField("_lastInialiseTime", BindingFlags.Instance | BindingFlags.NonPublic);
+        MissionManager.Instance.TouchMissionItem(Slot, 5);
+        Scene.Find<Button>(scene.missionRows[2], "_arriveUI/Claim").onClick.Invoke();
+        Assert.False(scene.missionRows[2].IsShow());
         MissionManager.Instance.TouchMissionItem(Meteorite, 1);
         Engine.RunFrame(20f);
         Assert.NotEqual(0, items[4].TouchCount);
@@ -94,9 +102,8 @@ public class MissionTests
         if (reset)
             Assert.Equal("0_0_0", PlayerPrefs.GetString("MissionItem_8_4", ""));
 
-        // The rows are not redrawn by the reset; the panel's next redraw shows it.
-        foreach (MissionUIItem row in scene.missionRows)
-            row.Refreash();
-        scene.missionUI.Refresh3Item();
+        // The rows are redrawn: the first three missions, the claimed Slot among them, show again from nought.
+        if (reset)
+            Assert.Equal(new[] { "0/50", "0/3", "0/5", "hidden" }, scene.missionRows.Select(row => row.IsShow() ? Scene.Find<Text>(row, "_conditionText").text : "hidden"));
     }
 }
