@@ -24,7 +24,7 @@ public class Canvas_Collection : MonoBehaviourSingleton<Canvas_Collection>
 
     public void SellCollectionItem(int itemID)
     {
-        GameLogic logic = MonoBehaviourSingleton<GameLogic>.Instance;
+        GameLogic logic = GameLogic.Instance;
         logic.SetCollectionItemCountByID(itemID, logic.GetCollectionItemCountByID(itemID) - 1);
         logic.CreateManyCoin(ExchangeAward.AwardType.Coin1, CommonConfig.CollectionItemSellCoin);
         Refresh();
@@ -36,7 +36,7 @@ public class Canvas_Collection : MonoBehaviourSingleton<Canvas_Collection>
     /// </summary>
     public void ShowCollectionBuffLevelUp(int collectionID)
     {
-        GameLogic logic = MonoBehaviourSingleton<GameLogic>.Instance;
+        GameLogic logic = GameLogic.Instance;
         CollectionInfo info = collectionInfoList.Find(c => c.collectionID == collectionID);
         int starLevel = logic.GetCollectionLevelByID(collectionID);
         foreach (int itemID in info.collectionItemIDList)

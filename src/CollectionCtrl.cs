@@ -29,7 +29,7 @@ public class CollectionCtrl : MonoBehaviour
             return;
         }
         mInfo = info;
-        int starLevel = MonoBehaviourSingleton<GameLogic>.Instance.GetCollectionLevelByID(info.collectionID);
+        int starLevel = GameLogic.Instance.GetCollectionLevelByID(info.collectionID);
         if (text_Name != null)
         {
             text_Name.text = info.collectionName;
@@ -53,7 +53,7 @@ public class CollectionCtrl : MonoBehaviour
         {
             if (i < info.collectionItemIDList.Count)
             {
-                CollectionItemInfo itemInfo = MonoBehaviourSingleton<GameLogic>.Instance.GetCollectionItemInfoByID(info.collectionItemIDList[i]);
+                CollectionItemInfo itemInfo = GameLogic.Instance.GetCollectionItemInfoByID(info.collectionItemIDList[i]);
                 if (itemInfo != null)
                 {
                     itemCtrlList[i].Init(info.collectionID, itemInfo, starLevel);

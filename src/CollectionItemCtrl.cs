@@ -27,8 +27,8 @@ public class CollectionItemCtrl : MonoBehaviour
             // The sprite loads from Resources/UI/Item/<imageName>; a missing asset gives a null
             // sprite.
             image_Collection.sprite = Resources.Load<Sprite>("UI/Item/" + info.imageName);
-            int haveCount = MonoBehaviourSingleton<GameLogic>.Instance.GetCollectionItemCountByID(info.itemID);
-            int needCount = MonoBehaviourSingleton<GameLogic>.Instance.GetLevelUpNeedCollectionItemCountByID(collectionID, info.itemID, starLevel);
+            int haveCount = GameLogic.Instance.GetCollectionItemCountByID(info.itemID);
+            int needCount = GameLogic.Instance.GetLevelUpNeedCollectionItemCountByID(collectionID, info.itemID, starLevel);
             text_Collection.text = haveCount + "/" + needCount;
             // Init runs on every refresh, so listeners are cleared first to avoid stacking sell
             // handlers.
@@ -40,7 +40,7 @@ public class CollectionItemCtrl : MonoBehaviour
 
     void OnSell()
     {
-        int count = MonoBehaviourSingleton<GameLogic>.Instance.GetCollectionItemCountByID(mInfo.itemID);
+        int count = GameLogic.Instance.GetCollectionItemCountByID(mInfo.itemID);
         // Quietly ignores sells with nothing owned; the canvas does the actual sale.
         if (count <= 0)
         {

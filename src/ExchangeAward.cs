@@ -26,6 +26,6 @@ public class ExchangeAward : MonoBehaviourSingleton<ExchangeAward>
 
     public void ShowThankYouReward()
     {
-        MonoBehaviourSingleton<GameLogic>.Instance.CreateManyCoin(AwardType.Coin1, CommonConfig.ThankYouRewardCoin);
+        GameLogic.Instance.CreateManyCoin(AwardType.Coin1, CommonConfig.ThankYouRewardCoin);
     }
 }

@@ -193,7 +193,7 @@ public class MissionItem
     private void _rewardImpl()
     {
         // The full-screen ad is requested before the reward items are handed out.
-        MonoBehaviourSingleton<AdSdk>.Instance.showFullAd("DailyReward", false);
+        AdSdk.Instance.showFullAd("DailyReward", false);
         // LoveYou, Sandwich, Shake and Waffle rewards give nothing.
         switch (_rewardTarget)
         {
@@ -241,13 +241,13 @@ public class MissionItem
             return;
         if (count < 10)
         {
-            MonoBehaviourSingleton<GameLogic>.Instance.CreateManyCoin(ExchangeAward.AwardType.Coin1, count);
+            GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.Coin1, count);
             return;
         }
         int num = count / 10;
         int num2 = count % 10;
-        MonoBehaviourSingleton<GameLogic>.Instance.CreateManyCoin(ExchangeAward.AwardType.Coin10, num);
-        MonoBehaviourSingleton<GameLogic>.Instance.CreateManyCoin(ExchangeAward.AwardType.Coin1, num2);
+        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.Coin10, num);
+        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.Coin1, num2);
     }
     private void throwMagicCoins(int count)
     {
@@ -255,13 +255,13 @@ public class MissionItem
             return;
         if (count < 10)
         {
-            MonoBehaviourSingleton<GameLogic>.Instance.CreateManyCoin(ExchangeAward.AwardType.MagicCoin1, count);
+            GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.MagicCoin1, count);
             return;
         }
         int num = count / 10;
         int num2 = count % 10;
-        MonoBehaviourSingleton<GameLogic>.Instance.CreateManyCoin(ExchangeAward.AwardType.MagicCoin10, num);
-        MonoBehaviourSingleton<GameLogic>.Instance.CreateManyCoin(ExchangeAward.AwardType.MagicCoin1, num2);
+        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.MagicCoin10, num);
+        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.MagicCoin1, num2);
     }
     void throwMagnet(int count)
     {
@@ -348,7 +348,7 @@ public class MissionItem
     {
         get
         {
-            return MonoBehaviourSingleton<MissionManager>.Instance.GetSpriteByTarget(_target);
+            return MissionManager.Instance.GetSpriteByTarget(_target);
         }
     }
     public int TouchCount
@@ -362,7 +362,7 @@ public class MissionItem
     {
         get
         {
-            return MonoBehaviourSingleton<MissionManager>.Instance.GetSpriteByTarget(_rewardTarget);
+            return MissionManager.Instance.GetSpriteByTarget(_rewardTarget);
         }
     }
 }

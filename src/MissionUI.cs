@@ -16,7 +16,7 @@ public class MissionUI : MonoBehaviour
     void _loadUIItems()
     {
         int uiItemCount = _items.Count;
-        MissionManager mManager = MonoBehaviourSingleton<MissionManager>.Instance;
+        MissionManager mManager = MissionManager.Instance;
         List<MissionItem> mItems = mManager.MissionItems;
         int mCount = mItems.Count;
 
