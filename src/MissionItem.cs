@@ -244,10 +244,10 @@ public class MissionItem
             GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.Coin1, count);
             return;
         }
-        int num = count / 10;
-        int num2 = count % 10;
-        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.Coin10, num);
-        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.Coin1, num2);
+        int tens = count / 10;
+        int ones = count % 10;
+        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.Coin10, tens);
+        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.Coin1, ones);
     }
     private void throwMagicCoins(int count)
     {
@@ -258,21 +258,19 @@ public class MissionItem
             GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.MagicCoin1, count);
             return;
         }
-        int num = count / 10;
-        int num2 = count % 10;
-        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.MagicCoin10, num);
-        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.MagicCoin1, num2);
+        int tens = count / 10;
+        int ones = count % 10;
+        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.MagicCoin10, tens);
+        GameLogic.Instance.CreateManyCoin(ExchangeAward.AwardType.MagicCoin1, ones);
     }
     void throwMagnet(int count)
     {
         // At least one is always awarded, even for a count of zero.
-        int num = Mathf.Max(count, 1);
-        ExchangeAward.Instance.showAward(20, num);
+        ExchangeAward.Instance.showAward(20, Mathf.Max(count, 1));
     }
     void throwMeteorite(int count)
     {
-        int num = Mathf.Max(count, 1);
-        ExchangeAward.Instance.showAward(21, num);
+        ExchangeAward.Instance.showAward(21, Mathf.Max(count, 1));
     }
     void throwSlot(int count)
     {
