@@ -24,11 +24,10 @@ public class EffectPlayer : MonoBehaviour {
         if (effectSystem)
         {
             GameObject effect = effectSystem.gameObject;
-            GameObject temp = (GameObject)GameObject.Instantiate(effect, transform.position, effect.transform.rotation);
-            AutoDestory autoScript = temp.AddComponent<AutoDestory>();
+            GameObject copy = GameObject.Instantiate(effect, transform.position, effect.transform.rotation);
+            AutoDestory autoScript = copy.AddComponent<AutoDestory>();
             autoScript.LifeTime = fLifeTime;
-            ParticleSystem temp2 = temp.GetComponent<ParticleSystem>();
-            temp2.Play();
+            copy.GetComponent<ParticleSystem>().Play();
         }
     }
 }

@@ -20,9 +20,9 @@ namespace UnityEngine
         public static implicit operator bool(Object obj) { return obj != null && !obj.destroyed; }
 
         /// <summary>Copies a GameObject with its components (not its children) to a new place.</summary>
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = (GameObject)original;
+            GameObject source = original as GameObject;
             GameObject copy = new GameObject(source.name + "(Clone)");
             copy.SetActive(false);
             copy.transform.position = position;
@@ -32,7 +32,7 @@ namespace UnityEngine
                 copy.Attach(component.Copy());
             }
             copy.SetActive(source.activeSelf);
-            return copy;
+            return copy as T;
         }
 
         /// <summary>Destroys at the end of the frame t seconds from now.</summary>
