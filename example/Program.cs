@@ -1,5 +1,5 @@
 // The example program: builds the scene, then plays the player, the device and the native ad layer: runs
-// frames, hands on one input of each kind that the jobs take, and prints after each what the screen shows.
+// frames, hands on one input of each kind that the scripts take, and prints after each what the screen shows.
 // Lines from the engine's Debug.Log (the Android activity's calls among them) come in between.
 using System;
 using System.Linq;
