@@ -111,11 +111,7 @@ public class MissionUIItem : MonoBehaviour
     {
         _itemData.Reward();
         // Redrawn before the list refresh, which may then hide this row since it is now complete.
-        _refreash();
-        if (_missionUI != null)
-        {
-            _missionUI.Refresh3Item();
-        }        
+        Refreash();
     }
     /// <summary>
     /// activeSelf reflects only this object, not whether a parent is hidden.
